@@ -1,0 +1,77 @@
+using System;
+using UnityEngine;
+
+public class PickupTrigger1 : MonoBehaviour
+{
+	private GameObject gamemanager;
+
+	private GameObject carCamera;
+
+	public GameObject BusStopobj;
+
+	public GameObject ColliderOBj;
+
+	public GameObject ButtonsObj;
+
+	public GameObject BusDoor1;
+
+	public GameObject BusDoor11;
+
+	public bool TempBool;
+
+	private bool onetimecheck;
+
+	private void Start()
+	{
+		gamemanager = GameObject.Find("GameManager");
+		carCamera = UnityEngine.Object.FindObjectOfType<RCCCamManager>().gameObject;
+		TempBool = false;
+	}
+
+	private void Update()
+	{
+		if (TempBool)
+		{
+			Debug.Log("TempBool");
+		}
+	}
+
+	private void MakeBusOpen()
+	{
+		Debug.Log("OpenTheDoor");
+	}
+
+	/// <summary>
+	/// Only the first entry sends "MoveTowardsBus" and destroys this object. Destroy takes effect
+	/// after the current frame, so the door, camera and hiding steps below still run in this call.
+	/// </summary>
+	private void OnTriggerEnter(Collider other)
+	{
+		if (other.GetComponent<Collider>().transform.root.tag == "Player")
+		{
+			if (!onetimecheck)
+			{
+				onetimecheck = true;
+				base.transform.parent.gameObject.SendMessage("MoveTowardsBus");
+				UnityEngine.Object.Destroy(base.gameObject);
+			}
+			BusDoor1.gameObject.SetActive(true);
+			BusDoor11.gameObject.SetActive(false);
+			BusDoor1.gameObject.GetComponent<Animator>().enabled = true;
+			print("stop all controls and move Children and change camera");
+			TempBool = true;
+			// ColliderOBj is hidden 4 seconds after the pickup.
+			base.Invoke("DestroyCollider", 4f);
+			base.Invoke("MakeBusOpen", 1f);
+			BusStopobj.gameObject.SetActive(false);
+			ButtonsObj.gameObject.SetActive(false);
+			carCamera.GetComponent<RCCCamManager>().cameraChangeCount = 3;
+			carCamera.GetComponent<RCCCamManager>().ChangeCamera();
+		}
+	}
+
+	private void DestroyCollider()
+	{
+		ColliderOBj.gameObject.SetActive(false);
+	}
+}

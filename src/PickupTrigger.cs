@@ -159,37 +159,37 @@ public class PickupTrigger : MonoBehaviour
 			}
 			if (PlayerPrefs.GetInt("SelectedBusNo") == 9)
 			{
-				CarDoor8.gameObject.GetComponent<Animator>().enabled = true;
-				CarDoor1.gameObject.GetComponent<Animator>().SetInteger("OpenDoor", 2);
-			}
-			if (PlayerPrefs.GetInt("SelectedBusNo") == 10)
-			{
 				CarDoor9.gameObject.GetComponent<Animator>().enabled = true;
 				CarDoor9.gameObject.GetComponent<Animator>().SetInteger("OpenDoor", 2);
 			}
-			if (PlayerPrefs.GetInt("SelectedBusNo") == 11)
+			if (PlayerPrefs.GetInt("SelectedBusNo") == 10)
 			{
 				CarDoor10.gameObject.GetComponent<Animator>().enabled = true;
 				CarDoor10.gameObject.GetComponent<Animator>().SetInteger("OpenDoor", 2);
 			}
-			if (PlayerPrefs.GetInt("SelectedBusNo") == 12)
+			if (PlayerPrefs.GetInt("SelectedBusNo") == 11)
 			{
 				CarDoor11.gameObject.GetComponent<Animator>().enabled = true;
 				CarDoor11.gameObject.GetComponent<Animator>().SetInteger("OpenDoor", 2);
 			}
-			if (PlayerPrefs.GetInt("SelectedBusNo") == 13)
+			if (PlayerPrefs.GetInt("SelectedBusNo") == 12)
 			{
 				CarDoor12.gameObject.GetComponent<Animator>().enabled = true;
 				CarDoor12.gameObject.GetComponent<Animator>().SetInteger("OpenDoor", 2);
 			}
-			if (PlayerPrefs.GetInt("SelectedBusNo") == 14)
+			if (PlayerPrefs.GetInt("SelectedBusNo") == 13)
 			{
 				CarDoor13.gameObject.GetComponent<Animator>().enabled = true;
 				CarDoor13.gameObject.GetComponent<Animator>().SetInteger("OpenDoor", 2);
 			}
-			if (PlayerPrefs.GetInt("SelectedBusNo") == 15)
+			if (PlayerPrefs.GetInt("SelectedBusNo") == 14)
 			{
 				CarDoor14.gameObject.GetComponent<Animator>().enabled = true;
+				CarDoor14.gameObject.GetComponent<Animator>().SetInteger("OpenDoor", 2);
+			}
+			if (PlayerPrefs.GetInt("SelectedBusNo") == 15)
+			{
+				CarDoor15.gameObject.GetComponent<Animator>().enabled = true;
 				CarDoor15.gameObject.GetComponent<Animator>().SetInteger("OpenDoor", 2);
 			}
 			if (PlayerPrefs.GetInt("SelectedBusNo") == 16)

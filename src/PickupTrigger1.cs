@@ -42,8 +42,8 @@ public class PickupTrigger1 : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Only the first entry sends "MoveTowardsBus" and destroys this object. Destroy takes effect
-	/// after the current frame, so the door, camera and hiding steps below still run in this call.
+	/// Only the first entry sends "MoveTowardsBus". This object is destroyed with ColliderOBj's
+	/// hiding, 4 seconds later, since destroying it cancels its pending Invokes.
 	/// </summary>
 	private void OnTriggerEnter(Collider other)
 	{
@@ -53,7 +53,6 @@ public class PickupTrigger1 : MonoBehaviour
 			{
 				onetimecheck = true;
 				base.transform.parent.gameObject.SendMessage("MoveTowardsBus");
-				UnityEngine.Object.Destroy(base.gameObject);
 			}
 			BusDoor1.gameObject.SetActive(true);
 			BusDoor11.gameObject.SetActive(false);
@@ -73,5 +72,6 @@ public class PickupTrigger1 : MonoBehaviour
 	private void DestroyCollider()
 	{
 		ColliderOBj.gameObject.SetActive(false);
+		UnityEngine.Object.Destroy(base.gameObject);
 	}
 }

@@ -36,10 +36,8 @@ namespace Localization
                     languages[i - 1].SetKeyValue(cells[0], cells[i]);
                 }
             }
-            if (PlayerPrefs.HasKey("SelectedLanguage"))
-            {
-                currentLanguageIndex = PlayerPrefs.GetInt("SelectedLanguage") - 1;
-            }
+            // Unset reads as 0: English.
+            currentLanguageIndex = System.Math.Max(PlayerPrefs.GetInt("SelectedLanguage") - 1, 0);
             isSceneLoading = false;
             UpdateObservers();
         }

@@ -89,11 +89,13 @@ namespace UnityEngine
 
 		public static void SetInt(string key, int value)
 		{
-			if (!Data.ints.TryGetValue(key, out int old) || old != value || Data.strings.Remove(key))
+			if (Data.ints.TryGetValue(key, out int old) && old == value)
 			{
-				Data.ints[key] = value;
-				Save();
+				return;
 			}
+			Data.strings.Remove(key);
+			Data.ints[key] = value;
+			Save();
 		}
 
 		public static string GetString(string key)

@@ -20,7 +20,7 @@ namespace UnityEngine
 			internal float repeat;
 		}
 
-		public const float FrameSeconds = 1f / 60;
+		internal const float FrameSeconds = 1f / 60;
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<Object> destroyQueue = new List<Object>();

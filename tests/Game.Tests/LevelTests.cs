@@ -353,8 +353,8 @@ public class LevelTests : GameTest
 		{
 			LevelComplete complete = Panel();
 			complete.gameObject.SetActive(true);
-			Assert.DoesNotContain(int.Parse(complete.RideCashText.text), new[] { 700 });
-			Assert.DoesNotContain(int.Parse(complete.TipcashText.text), new[] { 170 });
+			Assert.NotEqual("700", complete.RideCashText.text);
+			Assert.NotEqual("170", complete.TipcashText.text);
 		}
 	}
 

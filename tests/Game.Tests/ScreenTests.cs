@@ -270,7 +270,7 @@ public class ScreenTests : GameTest
 		for (int step = 1; step <= 11; step++)
 		{
 			typeof(Tutorial).GetMethod("OkBtn" + step).Invoke(tutorial, null);
-			Assert.Equal(step, panels.Count(p => p.activeSelf) == 1 ? panels.ToList().FindIndex(p => p.activeSelf) : -1);
+			Assert.Equal(new[] { step }, Enumerable.Range(0, 12).Where(i => panels[i].activeSelf));
 			Assert.Equal(step <= 9, tutorial.HudImage.activeSelf);
 		}
 		Assert.Equal("SetStatusWithDelay LevelComplete 0.1", AdsManager.Instance.heard.Last());

@@ -88,7 +88,7 @@ namespace UnityEngine
 		/// <summary>An empty engine: no objects, time 0, timeScale 1; PlayerPrefs are read from their file again.</summary>
 		public static void Reset()
 		{
-			foreach (GameObject o in objects.ToArray())
+			foreach (GameObject o in objects.Where(o => o.transform.parent == null).ToArray())
 			{
 				DestroyNow(o);
 			}
@@ -106,7 +106,7 @@ namespace UnityEngine
 
 		static void Load(string level)
 		{
-			foreach (GameObject o in objects.Where(o => !o.transform.root.gameObject.kept).ToArray())
+			foreach (GameObject o in objects.Where(o => o.transform.parent == null && !o.kept).ToArray())
 			{
 				DestroyNow(o);
 			}

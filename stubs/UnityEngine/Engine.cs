@@ -82,9 +82,9 @@ namespace UnityEngine
 			File.WriteAllText(FilePath, JsonSerializer.Serialize(Data));
 		}
 
-		public static int GetInt(string key)
+		public static int GetInt(string key, int defaultValue = 0)
 		{
-			return Data.ints.TryGetValue(key, out int value) ? value : 0;
+			return Data.ints.TryGetValue(key, out int value) ? value : defaultValue;
 		}
 
 		public static void SetInt(string key, int value)

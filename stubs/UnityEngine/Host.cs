@@ -69,7 +69,7 @@ namespace UnityEngine
 			}
 			foreach (Coroutine c in coroutines.ToArray())
 			{
-				if (coroutines.Contains(c) && frame >= c.resumeFrame && time >= c.resumeTime - 1e-6)
+				if (coroutines.Contains(c) && frame >= c.resumeFrame && time >= c.resumeTime - 1e-6 && !coroutines.Contains(c.waitFor))
 				{
 					Step(c);
 				}
@@ -248,6 +248,7 @@ namespace UnityEngine
 			}
 			c.resumeFrame = frame + 1;
 			c.resumeTime = c.routine.Current is WaitForSeconds wait ? time + wait.seconds : 0;
+			c.waitFor = c.routine.Current as Coroutine;
 		}
 
 		static void DestroyNow(Object o)

@@ -186,6 +186,7 @@ namespace UnityEngine
 		internal System.Collections.IEnumerator routine;
 		internal int resumeFrame;
 		internal double resumeTime;
+		internal Coroutine waitFor;
 	}
 
 	public sealed class WaitForSeconds

@@ -29,6 +29,24 @@ namespace UnityEngine
 			set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
 		}
 
+		/// <summary>The world rotation as Euler degrees, 0 to 360, in Quaternion.Euler's order.</summary>
+		public Vector3 eulerAngles
+		{
+			get
+			{
+				Quaternion q = rotation;
+				float x = (float)System.Math.Asin(System.Math.Clamp(2 * (q.w * q.x - q.y * q.z), -1f, 1f));
+				float y = (float)System.Math.Atan2(2 * (q.w * q.y + q.x * q.z), 1 - 2 * (q.x * q.x + q.y * q.y));
+				float z = (float)System.Math.Atan2(2 * (q.w * q.z + q.x * q.y), 1 - 2 * (q.x * q.x + q.z * q.z));
+				return new Vector3(Degrees(x), Degrees(y), Degrees(z));
+			}
+		}
+
+		static float Degrees(float radians)
+		{
+			return (float)((radians * 180 / System.Math.PI + 360) % 360);
+		}
+
 		/// <summary>Setting it keeps the world pose.</summary>
 		public Transform parent
 		{

@@ -84,7 +84,7 @@ public class ChildrenManager : MonoBehaviour {
     void Update()
     {
         // Stops are looked up once, on the first frame that finds an RCCCarCameraConfig.
-        if (PlayerObj == null)
+        if (PlayerObj == null && FindObjectOfType<RCCCarCameraConfig>() != null)
         {
             PlayerObj = FindObjectOfType<RCCCarCameraConfig>().transform;
             GetBusQueuePoints();

@@ -176,7 +176,7 @@ public class ChildrenTest : MonoBehaviour {
         // throws.
         t1 = GameObject.Find("bustrigger");
        // The approach lasts longer with more seat points: three points give 1 + 3 × 0.5 = 2.5 s.
-       StartCoroutine(MoveObject(gameObject.transform, transform.position, t1.transform.position, 1 + points.Count * 0.5f, transform.rotation, t1.transform.rotation));
+       yield return StartCoroutine(MoveObject(gameObject.transform, transform.position, t1.transform.position, 1 + points.Count * 0.5f, transform.rotation, t1.transform.rotation));
 	
    		yield return new WaitForSeconds(0.85f);
         for (int i = 0; i < points.Count; i++)
@@ -260,13 +260,14 @@ public class ChildrenTest : MonoBehaviour {
         {
 
             yield return new WaitForSeconds(0.85f);
-            Quaternion rot = Quaternion.Euler(newpoints[i].transform.rotation.x, newpoints[i].transform.rotation.y - 180, newpoints[i].transform.rotation.z);                          
+            Quaternion rot = Quaternion.Euler(newpoints[i].transform.eulerAngles.x, newpoints[i].transform.eulerAngles.y - 180, newpoints[i].transform.eulerAngles.z);                          
+            anim.SetBool("walk", true);
             StartCoroutine(MoveObject(gameObject.transform, transform.position, newpoints[i].transform.position, 1, transform.rotation, rot));
             // The pause grows with the route: eight points wait 8 × 0.3 = 2.4 s between moves.
             yield return new WaitForSeconds((newpoints.Count * 0.3f));
-            anim.SetBool("walk", true);
             print("here add child photos clicking and random animations");
         }
+        anim.SetBool("walk", false);
     }
 	public List<GameObject> newpoints = new List<GameObject>();
     public void CheckNewPoints()

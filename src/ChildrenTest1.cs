@@ -68,7 +68,7 @@ public class ChildrenTest1 : MonoBehaviour {
 
         t1 = GameObject.Find("bustrigger");
        // With two seat points the approach takes 1 + 2 × 0.5 = 2 s.
-       StartCoroutine(MoveObject(gameObject.transform, transform.position, t1.transform.position, 1 + points.Count * 0.5f, transform.rotation, t1.transform.rotation));
+       yield return StartCoroutine(MoveObject(gameObject.transform, transform.position, t1.transform.position, 1 + points.Count * 0.5f, transform.rotation, t1.transform.rotation));
 	
    		yield return new WaitForSeconds(0.85f);
         for (int i = 0; i < points.Count; i++)
@@ -161,12 +161,13 @@ public class ChildrenTest1 : MonoBehaviour {
         {
 
             yield return new WaitForSeconds(0.85f);
-            Quaternion rot = Quaternion.Euler(newpoints[i].transform.rotation.x, newpoints[i].transform.rotation.y - 180, newpoints[i].transform.rotation.z);                          
+            Quaternion rot = Quaternion.Euler(newpoints[i].transform.eulerAngles.x, newpoints[i].transform.eulerAngles.y - 180, newpoints[i].transform.eulerAngles.z);                          
+            anim.SetBool("walk", true);
             StartCoroutine(MoveObject(gameObject.transform, transform.position, newpoints[i].transform.position, 1, transform.rotation, rot));
             yield return new WaitForSeconds((newpoints.Count * 0.3f));
-            anim.SetBool("walk", true);
             print("here add child photos clicking and random animations");
         }
+        anim.SetBool("walk", false);
     }
 	public List<GameObject> newpoints = new List<GameObject>();
     public void CheckNewPoints()

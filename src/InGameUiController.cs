@@ -121,6 +121,7 @@ public class InGameUiController : MonoBehaviour
             // Starting the left blinker always stops the right one and turns its light off, so
             // both never blink at once.
             CancelInvoke("RightIndicator");
+            RightIndBool = false;
             RightIndicatorOn.SetActive(false);
             RightIndicatorOff.SetActive(true);
             if (PlayerPrefs.GetInt("SelectedBusNo") == 1)
@@ -213,6 +214,7 @@ public class InGameUiController : MonoBehaviour
             // This mirrors the left indicator: starting the right blinker stops the left one and
             // turns its light off.
             CancelInvoke("LeftIndicator");
+            leftIndBool = false;
             LeftIndicatorOn.SetActive(false);
             LeftIndicatorOff.SetActive(true);
             if (PlayerPrefs.GetInt("SelectedBusNo") == 1)

@@ -17,10 +17,10 @@ public class LevelComplete : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {
-		// Integer Random.Range excludes its maximum: cash index runs 0 to 7, tip 0 to 5, message 0
+		// Integer Random.Range excludes its maximum: any cash and tip entry may come, message 0
 		// to 3.
-		cashrandomnum = Random.Range (0, 8);
-		tiprandomnumber = Random.Range (0, 6);
+		cashrandomnum = Random.Range (0, RideCash.Length);
+		tiprandomnumber = Random.Range (0, RideTip.Length);
 		jobdon=Random.Range (0,4);
 		JobDoneText.text = jobdone[jobdon];
 	

@@ -47,10 +47,10 @@ public class Menu : MonoBehaviour {
         {
             PlayerPrefs.SetInt("SelectedBusNo", 1);
         }
-        // Sound, music and drive mode are reset to 1 on every menu start. The saved toggles never
-        // carry over, so the checks below always take the "on" path.
-        PlayerPrefs.SetInt("SoundBool", 1);
-        PlayerPrefs.SetInt("MusicBool", 1);
+        // Sound and music default to 1 only when never saved, so the switches carry over. Drive
+        // mode is reset to 1 on every menu start.
+        PlayerPrefs.SetInt("SoundBool", PlayerPrefs.GetInt("SoundBool", 1));
+        PlayerPrefs.SetInt("MusicBool", PlayerPrefs.GetInt("MusicBool", 1));
         PlayerPrefs.SetInt("DriveMode", 1);
 
         settingspanel.gameObject.SetActive(false);
@@ -80,13 +80,15 @@ public class Menu : MonoBehaviour {
 
         if (PlayerPrefs.GetInt("SoundBool") == 1)
         {
-                // CheckSound("SoundOn") acts only when SoundBool is 0. With SoundBool just set to
-                // 1 it does nothing here, and the sound buttons keep their scene state.
+                // CheckSound("SoundOn") acts only when SoundBool is 0. With SoundBool 1 it does
+                // nothing here, and the sound buttons keep their scene state.
                 CheckSound("SoundOn");
         }
         else if (PlayerPrefs.GetInt("SoundBool") == 0)
         {
-                
+                // CheckSound("SoundOff") acts only when SoundBool is 1, so the buttons are set here.
+                soundon.gameObject.SetActive(true);
+                soundoff.gameObject.SetActive(false);
                 CheckSound("SoundOff");
         }
 

@@ -113,6 +113,13 @@ public class LevelTests : GameTest
 		Host.Run(3);
 		Assert.Equal(0, right.intensity);
 		Assert.True(hud.RightIndicatorOff.activeSelf);
+		// A side stopped by the other starts again on its next press.
+		hud.NewBtnActions("Lefti");
+		hud.NewBtnActions("Righti");
+		hud.NewBtnActions("Lefti");
+		Assert.True(hud.LeftIndicatorOn.activeSelf);
+		hud.NewBtnActions("Righti");
+		Assert.True(hud.RightIndicatorOn.activeSelf);
 	}
 
 	[Fact]
@@ -322,8 +329,8 @@ public class LevelTests : GameTest
 		int[] cashes = complete.RideCash.ToArray(), tips = complete.RideTip.ToArray();
 		complete.gameObject.SetActive(true);
 		int cash = int.Parse(complete.RideCashText.text), tip = int.Parse(complete.TipcashText.text);
-		Assert.Contains(cash, cashes.Take(8));
-		Assert.Contains(tip, tips.Take(6));
+		Assert.Contains(cash, cashes);
+		Assert.Contains(tip, tips);
 		Assert.Equal(1000 + cash + tip, PlayerPrefs.GetInt("TotalCoins"));
 		Assert.Equal((1000 + cash + tip).ToString(), complete.TotalCoins.text);
 		Assert.Equal("12 L", complete.RemainingFuelText.text);
@@ -343,19 +350,6 @@ public class LevelTests : GameTest
 		complete.LevelCompFun("Home");
 		Host.Frame();
 		Assert.Equal("Menu", Application.loadedLevelName);
-	}
-
-	[Fact]
-	public void LevelCompletePaysOnlyTheFirstEightCashesAndSixTips()
-	{
-		Load("Level1", () => Fuel(10));
-		for (int i = 0; i < 40; i++)
-		{
-			LevelComplete complete = Panel();
-			complete.gameObject.SetActive(true);
-			Assert.NotEqual("700", complete.RideCashText.text);
-			Assert.NotEqual("170", complete.TipcashText.text);
-		}
 	}
 
 	[Fact]

@@ -26,23 +26,26 @@ public class MenuTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(false, 1)]
-	[InlineData(true, 3)]
-	public void MenuOpens(bool busChosen, int expectedBus)
+	[InlineData(false)]
+	[InlineData(true)]
+	public void MenuOpens(bool saved)
 	{
-		if (busChosen)
+		if (saved)
 		{
 			PlayerPrefs.SetInt("SelectedBusNo", 3);
+			PlayerPrefs.SetInt("SoundBool", 0);
+			PlayerPrefs.SetInt("MusicBool", 0);
 		}
-		PlayerPrefs.SetInt("SoundBool", 0);
 		PlayerPrefs.SetInt("DriveMode", 0);
 		Menu menu = MenuScene();
-		Assert.Equal(expectedBus, PlayerPrefs.GetInt("SelectedBusNo"));
-		Assert.Equal(1, PlayerPrefs.GetInt("SoundBool"));
-		Assert.Equal(1, PlayerPrefs.GetInt("MusicBool"));
+		Assert.Equal(saved ? 3 : 1, PlayerPrefs.GetInt("SelectedBusNo"));
+		Assert.Equal(saved ? 0 : 1, PlayerPrefs.GetInt("SoundBool"));
+		Assert.Equal(saved ? 0 : 1, PlayerPrefs.GetInt("MusicBool"));
 		Assert.Equal(1, PlayerPrefs.GetInt("DriveMode"));
+		Assert.Equal(saved, !menu.soundoff.activeSelf);
+		Assert.Equal(saved, menu.musicon.activeSelf);
 		Assert.False(menu.settingspanel.activeSelf);
-		Assert.True(sound.MusicSource.isPlaying);
+		Assert.Equal(!saved, sound.MusicSource.isPlaying);
 		Assert.Equal("SetStatus Menu", AdsManager.Instance.heard.Last());
 	}
 

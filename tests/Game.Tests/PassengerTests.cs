@@ -123,7 +123,7 @@ public class PassengerTests : GameTest
 		Assert.Equal(4, cameraRig.cameraChangeCount);
 		Host.Run(2.7f);
 		Assert.True(Vector3.Distance(GameObject.Find("stop1").transform.position, child1.transform.position) < 0.01f);
-		Host.Run(4);
+		Host.Run(6);
 		Assert.Equal(1, doors[1].GetInteger("OpenDoor"));
 		Assert.Equal("Child12", child1.transform.parent.name);
 		Assert.True(child1.GetComponent<Animator>().GetBool("sit"));
@@ -225,16 +225,26 @@ public class PassengerTests : GameTest
 	public void GettingOffWalksBackOutOfTheBus()
 	{
 		Level(1);
+		Transform end = GameObject.Find("Child1d2").transform;
+		end.rotation = Quaternion.Euler(0, 90, 0);
+		GameObject firstTime = Obj("Child1", null, true, 5, 5);
+		firstTime.AddComponent<Animator>();
+		firstTime.AddComponent<ChildrenTest1>();
 		stop.SendMessage("OnTriggerEnter", busCollider);
 		Host.Run(10);
 		child1.GetComponent<ChildrenTest>().CheckNewPoints();
+		firstTime.GetComponent<ChildrenTest1>().CheckNewPoints();
 		Host.Run(1);
 		Assert.Null(child1.transform.parent);
 		Assert.Equal(new[] { "Child12", "Child11", "bustrigger", "stop1", "Child1d1", "Child1d2" }, child1.GetComponent<ChildrenTest>().newpoints.Select(p => p.name));
 		Host.Run(16);
-		Assert.Equal(GameObject.Find("Child1d2").transform.position, child1.transform.position);
 		car.transform.position = new Vector3(0, 0, 30);
-		Assert.Equal(GameObject.Find("Child1d2").transform.position, child1.transform.position);
+		foreach (GameObject child in new[] { child1, firstTime })
+		{
+			Assert.Equal(end.position, child.transform.position);
+			// It faces away from the last point's facing.
+			Assert.Equal(270, child.transform.eulerAngles.y, 2);
+		}
 	}
 
 	[Fact]

@@ -85,6 +85,15 @@ public class PassengerTests : GameTest
 		Host.Run(1.5f);
 	}
 
+	/// <summary>An activator hit by an Enemy shows none of its points, by the Player exactly one.</summary>
+	static GameObject OnlyThePlayerShowsOne(GameObject activator, GameObject[] points)
+	{
+		activator.SendMessage("OnTriggerEnter", Hit("Enemy"));
+		Assert.DoesNotContain(points, p => p.activeSelf);
+		activator.SendMessage("OnTriggerEnter", Hit("Player"));
+		return points.Single(p => p.activeSelf);
+	}
+
 	[Fact]
 	public void PlayerShowsOneRandomPickupPoint()
 	{
@@ -99,10 +108,7 @@ public class PassengerTests : GameTest
 		}).ToArray();
 		PickUpPointActivator activator = Add<PickUpPointActivator>("Activator");
 		activator.PickUpPoints = points;
-		activator.gameObject.SendMessage("OnTriggerEnter", Hit("Enemy"));
-		Assert.DoesNotContain(points, p => p.activeSelf);
-		activator.gameObject.SendMessage("OnTriggerEnter", Hit("Player"));
-		GameObject shown = points.Single(p => p.activeSelf);
+		GameObject shown = OnlyThePlayerShowsOne(activator.gameObject, points);
 		Assert.True(shown.transform.parent.GetChild(2).gameObject.activeSelf);
 		Assert.True(shown.GetComponent<bl_MiniMapItem>().shown);
 	}
@@ -289,10 +295,7 @@ public class PassengerTests : GameTest
 		}).ToArray();
 		DropPointActivator activator = Add<DropPointActivator>("Activator");
 		activator.DropPoints = points;
-		activator.gameObject.SendMessage("OnTriggerEnter", Hit("Enemy"));
-		Assert.DoesNotContain(points, p => p.activeSelf);
-		activator.gameObject.SendMessage("OnTriggerEnter", Hit("Player"));
-		GameObject shown = points.Single(p => p.activeSelf);
+		GameObject shown = OnlyThePlayerShowsOne(activator.gameObject, points);
 		Assert.True(shown.GetComponent<DropCheck>().enabled);
 		Assert.True(shown.GetComponent<DropCheck>().BusStop.activeSelf);
 		Assert.True(shown.GetComponent<bl_MiniMapItem>().shown);

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -68,12 +67,12 @@ public class PickupTrigger : MonoBehaviour
 	{
 		// The trigger collider starts disabled and is enabled by MakeBoxColliderTrue 0.01 seconds
 		// later, so no entry can register before then.
-		base.gameObject.GetComponent<BoxCollider>().enabled = false;
+		gameObject.GetComponent<BoxCollider>().enabled = false;
 		gamemanager = GameObject.Find("GameManager");
 		// If no RCCCamManager is in the scene at start, FindObjectOfType returns null and reading
 		// gameObject throws.
-		carCamera = UnityEngine.Object.FindObjectOfType<RCCCamManager>().gameObject;
-		base.Invoke("MakeBoxColliderTrue", 0.01f);
+		carCamera = FindObjectOfType<RCCCamManager>().gameObject;
+		Invoke("MakeBoxColliderTrue", 0.01f);
 	}
 
 	private void OnEnable()
@@ -92,7 +91,7 @@ public class PickupTrigger : MonoBehaviour
 
 	private void MakeBoxColliderTrue()
 	{
-		base.gameObject.GetComponent<BoxCollider>().enabled = true;
+		gameObject.GetComponent<BoxCollider>().enabled = true;
 	}
 
 	private void Update()
@@ -110,11 +109,11 @@ public class PickupTrigger : MonoBehaviour
 		if (other.GetComponent<Collider>().transform.root.tag == "Player")
 		{
 			onetimecheck = true;
-			base.transform.parent.gameObject.SendMessage("MoveTowardsBus");
+			transform.parent.gameObject.SendMessage("MoveTowardsBus");
 			// Deactivating itself stops further entries until the object is enabled again, which
 			// also reruns OnEnable.
-			base.gameObject.SetActive(false);
-			base.gameObject.GetComponent<bl_MiniMapItem>().HideItem();
+			gameObject.SetActive(false);
+			gameObject.GetComponent<bl_MiniMapItem>().HideItem();
 			// Only stored values 1 to 20 open a door. Any other value, including the default 0
 			// when the key was never set, opens none.
 			if (PlayerPrefs.GetInt("SelectedBusNo") == 1)
@@ -217,8 +216,8 @@ public class PickupTrigger : MonoBehaviour
 				CarDoor20.gameObject.GetComponent<Animator>().enabled = true;
 				CarDoor20.gameObject.GetComponent<Animator>().SetInteger("OpenDoor", 2);
 			}
-			base.Invoke("DestroyCollider", 4f);
-			base.Invoke("MakeBusOpen", 1f);
+			Invoke("DestroyCollider", 4f);
+			Invoke("MakeBusOpen", 1f);
 			BusStopobj.gameObject.SetActive(false);
 			ButtonsObj.gameObject.SetActive(false);
 			// The count is set before ChangeCamera is called, so the switch happens with that

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class PickupTrigger1 : MonoBehaviour
@@ -24,7 +23,7 @@ public class PickupTrigger1 : MonoBehaviour
 	private void Start()
 	{
 		gamemanager = GameObject.Find("GameManager");
-		carCamera = UnityEngine.Object.FindObjectOfType<RCCCamManager>().gameObject;
+		carCamera = FindObjectOfType<RCCCamManager>().gameObject;
 		TempBool = false;
 	}
 
@@ -52,7 +51,7 @@ public class PickupTrigger1 : MonoBehaviour
 			if (!onetimecheck)
 			{
 				onetimecheck = true;
-				base.transform.parent.gameObject.SendMessage("MoveTowardsBus");
+				transform.parent.gameObject.SendMessage("MoveTowardsBus");
 			}
 			BusDoor1.gameObject.SetActive(true);
 			BusDoor11.gameObject.SetActive(false);
@@ -60,8 +59,8 @@ public class PickupTrigger1 : MonoBehaviour
 			print("stop all controls and move Children and change camera");
 			TempBool = true;
 			// ColliderOBj is hidden 4 seconds after the pickup.
-			base.Invoke("DestroyCollider", 4f);
-			base.Invoke("MakeBusOpen", 1f);
+			Invoke("DestroyCollider", 4f);
+			Invoke("MakeBusOpen", 1f);
 			BusStopobj.gameObject.SetActive(false);
 			ButtonsObj.gameObject.SetActive(false);
 			carCamera.GetComponent<RCCCamManager>().cameraChangeCount = 3;
@@ -72,6 +71,6 @@ public class PickupTrigger1 : MonoBehaviour
 	private void DestroyCollider()
 	{
 		ColliderOBj.gameObject.SetActive(false);
-		UnityEngine.Object.Destroy(base.gameObject);
+		Destroy(gameObject);
 	}
 }

@@ -15,6 +15,6 @@ public class UEPopUp : MonoBehaviour
 
 	public void UEClose()
 	{
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 }

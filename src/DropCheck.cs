@@ -34,7 +34,7 @@ public class DropCheck : MonoBehaviour {
     }
     void OnTriggerStay(Collider Coll)
     {
-        if(Coll.GetComponent<Collider>().transform.tag == "FrontCheck")
+        if(Coll.transform.tag == "FrontCheck")
         {
             Debug.Log("Stoop");
             if (TempBoolForLevelComplete)

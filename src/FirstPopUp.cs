@@ -15,7 +15,7 @@ public class FirstPopUp : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other)
 	{
-		if (other.GetComponent<Collider> ().transform.root.tag == "Player") {
+		if (other.transform.root.tag == "Player") {
 			if (PlayerPrefs.GetInt ("TaskPref") == 1)
 			{
 				PlayerPrefs.SetInt ("TaskPref", 2);

@@ -117,7 +117,7 @@ public class LevelSelection: MonoBehaviour
         // unlocked locks levels[3] onward, and a count at or above levels.Length locks nothing.
         for(int i=PlayerPrefs.GetInt("UnlockedLevels"); i < levels.Length; i++)
         {
-            levels[i].GetComponent<Image>().sprite = lockimg;
+            levels[i].sprite = lockimg;
         }
     }
     public void OpenLevel(GameObject name1)
@@ -127,7 +127,7 @@ public class LevelSelection: MonoBehaviour
         if (name1==levels[i].gameObject)
         {
                 // The lock sprite itself is the lock flag, so a slot showing lockimg ignores taps.
-                if (levels[i].GetComponent<Image>().sprite != lockimg)
+                if (levels[i].sprite != lockimg)
             {
                    
                     print((i+1));

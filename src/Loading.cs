@@ -52,12 +52,12 @@ public class Loading : MonoBehaviour {
         for (int i = 0; i < morphimg.Length; i++)
         {
             yield return new WaitForSeconds(0.025f);
-            morph.GetComponent<Image>().sprite = morphimg[i];
+            morph.sprite = morphimg[i];
             // Frame i shows i/2 percent and fill i*0.005. Fill reaches 1 only at i = 200, so
             // activation needs at least 201 sprites.
             per.text = (i / 2).ToString() + "%";
             tt = (i * 0.005f);
-            loading.GetComponent<Image>().fillAmount = tt;
+            loading.fillAmount = tt;
 
             if (tt>=1)
             {

@@ -106,7 +106,7 @@ public class PickupTrigger : MonoBehaviour
 	private void OnTriggerEnter(Collider other)
 	{
 		// The root's tag is compared, so a collider on any child of the player vehicle counts.
-		if (other.GetComponent<Collider>().transform.root.tag == "Player")
+		if (other.transform.root.tag == "Player")
 		{
 			onetimecheck = true;
 			transform.parent.gameObject.SendMessage("MoveTowardsBus");

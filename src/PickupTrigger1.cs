@@ -46,7 +46,7 @@ public class PickupTrigger1 : MonoBehaviour
 	/// </summary>
 	private void OnTriggerEnter(Collider other)
 	{
-		if (other.GetComponent<Collider>().transform.root.tag == "Player")
+		if (other.transform.root.tag == "Player")
 		{
 			if (!onetimecheck)
 			{

@@ -14,7 +14,7 @@ public class TimePopup : MonoBehaviour
 
 	private void OnTriggerEnter(Collider other)
 	{
-		if (other.GetComponent<Collider>().transform.root.tag == "Player" && PlayerPrefs.GetInt("TimePopup") == 1)
+		if (other.transform.root.tag == "Player" && PlayerPrefs.GetInt("TimePopup") == 1)
 		{
 			PlayerPrefs.SetInt("TimePopup", 2);
 		}

@@ -49,7 +49,6 @@ public class BusSelection : MonoBehaviour {
 
 	void CheckColorsLocks()
 	{
-		string s="Bus"+bus.ToString();
 	}
 	#region CheckBusNo
 	void CheckBusNo()

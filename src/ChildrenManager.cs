@@ -40,7 +40,6 @@ public class ChildrenManager : MonoBehaviour {
     public GameObject[] totalstopobjs = new GameObject[5];
     public void GetBusQueuePoints()
     {
-        string s = "stop";
         for (int i = 0; i < 5; i++)
         {
             // GameObject.Find returns only active objects. activechildren must be at most 5, or

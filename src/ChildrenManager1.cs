@@ -33,7 +33,6 @@ public class ChildrenManager1 : MonoBehaviour {
     public GameObject[] totalstopobjs = new GameObject[5];
     public void GetBusQueuePoints()
     {
-        string s = "stop";
         for (int i = 0; i < 4; i++)
         {
             totalstopobjs[i] = GameObject.Find("stop" + (i + 1).ToString());

@@ -21,7 +21,7 @@ public class LevelComplete : MonoBehaviour {
 		// to 3.
 		cashrandomnum = Random.Range (0, RideCash.Length);
 		tiprandomnumber = Random.Range (0, RideTip.Length);
-		jobdon=Random.Range (0,4);
+		jobdon=Random.Range (0,jobdone.Length);
 		JobDoneText.text = jobdone[jobdon];
 	
 		// FuelCheck.Instance must exist first. The cast truncates, so 12.9 shows as "12 L".

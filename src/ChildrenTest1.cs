@@ -43,12 +43,12 @@ public class ChildrenTest1 : MonoBehaviour {
 
                 yield return new WaitForSeconds(0.2f);
 
-                string dummy = getname + (i + 1).ToString();
+                string pointname = getname + (i + 1).ToString();
 
-                GameObject tt = GameObject.Find(dummy);
-                if (tt != null)
+                GameObject point = GameObject.Find(pointname);
+                if (point != null)
                 {
-                    points.Add(tt);
+                    points.Add(point);
                 }
             }
         }
@@ -192,14 +192,14 @@ public class ChildrenTest1 : MonoBehaviour {
 
                 yield return new WaitForSeconds(0.2f);
 
-                string dummy1 = getname + "d" + (i + 1).ToString();
-                print(dummy1);
+                string pointname = getname + "d" + (i + 1).ToString();
+                print(pointname);
 
-                GameObject tt = GameObject.Find(dummy1);
-                if (tt != null)
+                GameObject point = GameObject.Find(pointname);
+                if (point != null)
                 {
                   
-                    points.Add(tt);
+                    points.Add(point);
                 }
             }
         }

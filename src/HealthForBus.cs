@@ -52,11 +52,11 @@ public class HealthForBus : MonoBehaviour
         {
             Debug.Log("Enemy");
             CountForHealth = CountForHealth + 1;
-            Invoke("MAkeCanReduce", 2f);
+            Invoke("MakeCanReduce", 2f);
             CanReduce = false;
         }
     }
-    void MAkeCanReduce()
+    void MakeCanReduce()
     {
         CanReduce = true;
     }

@@ -10,7 +10,7 @@ public class LevelComplete : MonoBehaviour {
 	public  Text JobDoneText;
 	private int cashrandomnum;
 	private int tiprandomnumber;
-	private int jobdon;
+	private int jobrandomnum;
 	public int[] RideCash=new int[]{100,200,500,1000,1500,2000,3000,2500,700};
 	public int[] RideTip=new int[]{30,50,70,90,120,150,170};
 	private string[] jobdone=new string[]{"Pick Up Next Passenger","Go to Next Point","Job Completed Go to Next Point","Pick Up More Passengers"};
@@ -21,8 +21,8 @@ public class LevelComplete : MonoBehaviour {
 		// to 3.
 		cashrandomnum = Random.Range (0, RideCash.Length);
 		tiprandomnumber = Random.Range (0, RideTip.Length);
-		jobdon=Random.Range (0,jobdone.Length);
-		JobDoneText.text = jobdone[jobdon];
+		jobrandomnum=Random.Range (0,jobdone.Length);
+		JobDoneText.text = jobdone[jobrandomnum];
 	
 		// FuelCheck.Instance must exist first. The cast truncates, so 12.9 shows as "12 L".
 		RemainingFuelText.text=((int)FuelCheck.Instance.fuel).ToString()+" L";

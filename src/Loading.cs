@@ -10,7 +10,7 @@ public class Loading : MonoBehaviour {
     public Text per;
     public Image morph;
     public Sprite[] morphimg;
-    float tt;
+    float fill;
 
     public GameObject StoreHeaderForLang;
     public Text LoadingText;
@@ -56,10 +56,10 @@ public class Loading : MonoBehaviour {
             // Frame i shows i/2 percent and fill i*0.005. Fill reaches 1 only at i = 200, so
             // activation needs at least 201 sprites.
             per.text = (i / 2).ToString() + "%";
-            tt = (i * 0.005f);
-            loading.fillAmount = tt;
+            fill = (i * 0.005f);
+            loading.fillAmount = fill;
 
-            if (tt>=1)
+            if (fill>=1)
             {
                 AsynObj.allowSceneActivation = true;
             }
